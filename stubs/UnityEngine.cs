@@ -147,8 +147,9 @@ public static class Physics {
     public static bool Raycast(Ray ray, out RaycastHit hitInfo) {
         var nearest = GameObject.sceneObjects.Select(o => o.GetComponent<Collider>()).Where(c => c != null)
             .MinBy(c => c.Entry(ray));
-        hitInfo = new RaycastHit {collider = nearest};
-        return nearest?.Entry(ray) < float.PositiveInfinity;
+        var hit = nearest?.Entry(ray) < float.PositiveInfinity;
+        hitInfo = new RaycastHit {collider = hit ? nearest : null};
+        return hit;
     }
 }
 
