@@ -18,9 +18,7 @@ public class OrbitalCamera : MonoBehaviour {
     }
 
     private void Update() {
-        // Fixed step of one sixtieth of a second, so turn and zoom speed follow the frame rate: at
-        // 60 fps yaw moves 20 degrees per second, at 30 fps only 10.
-        var timeStep = 0.016666668f;
+        var timeStep = Time.deltaTime;
 
         if (Input.GetKey("d")) {
             orbitalYaw += attitudeIncrement*timeStep;

@@ -163,6 +163,8 @@ public static class Input {
     public static bool GetMouseButton(int button) => button == 0 && leftButtonHeld;
 }
 
+public static class Time { public static float deltaTime = 1/60f; }
+
 public static class Application {
     // Ends the player's frame loop, not the process.
     public static bool quitRequested;

@@ -29,6 +29,10 @@ public class PlayerTests {
     [Fact]
     public void KeysTurnTheCameraRoundTheOrigin() {
         Assert.Equal("(-6.00, -8.49, -6.00) ", Play(Repeat("dw", 135)).Last());
+        Time.deltaTime = 1/30f;
+        var halfRate = Play(Repeat("d", 45)).Last();
+        Time.deltaTime = 1/60f;
+        Assert.Equal(Play(Repeat("d", 90)).Last(), halfRate);
     }
 
     [Fact]
