@@ -54,11 +54,9 @@ public class OrbitalCamera : MonoBehaviour {
         q1 = Quaternion.AngleAxis(orbitalPitch, new Vector3(1, 0, 0));
         q2 = Quaternion.AngleAxis(orbitalYaw, new Vector3(0, 1, 0));
 
-        // Aims at the origin before moving, so the view trails the new position by one frame.
-        camera1.transform.LookAt(new Vector3());
-
         p = q1*new Vector3(0, 0, -orbitalDistance);
         p = q2*p;
         camera1.transform.position = p;
+        camera1.transform.LookAt(new Vector3());
     }
 }

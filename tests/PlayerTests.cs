@@ -29,6 +29,7 @@ public class PlayerTests {
     [Fact]
     public void KeysTurnTheCameraRoundTheOrigin() {
         Assert.Equal("(-6.00, -8.49, -6.00) ", Play(Repeat("dw", 135)).Last());
+        Assert.Equal(0.707, Camera.main.transform.forward.y, 3);
         Time.deltaTime = 1/30f;
         var halfRate = Play(Repeat("d", 45)).Last();
         Time.deltaTime = 1/60f;
