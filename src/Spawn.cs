@@ -24,8 +24,7 @@ public class Spawn : MonoBehaviour {
                     var cube = GameObject.CreatePrimitive(PrimitiveType.Cube);
                     // Gravity is turned off below so the cubes stay where they are placed.
                     cube.AddComponent<Rigidbody>();
-                    cube.transform.position = new Vector3(Convert.ToSingle(k) + start, Convert.ToSingle(j) + start,
-                        Convert.ToSingle(i) + start);
+                    cube.transform.position = new Vector3(k + start, j + start, i + start);
                     cube.transform.localScale = new Vector3(cubeSize, cubeSize, cubeSize);
 
                     var rigidBodyComponent = cube.GetComponent<Rigidbody>();
