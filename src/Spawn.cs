@@ -72,12 +72,9 @@ public class Spawn : MonoBehaviour {
     }
 
     private string ColorToString(Color inColor) {
-        var fstr1 = Math.Round(inColor.r, 3);
-        var fstr2 = Math.Round(inColor.g, 3);
-        var fstr3 = Math.Round(inColor.b, 3);
-        var string1 = fstr1.ToString().Trim();
-        var string2 = fstr2.ToString().Trim();
-        var string3 = fstr3.ToString().Trim();
+        var string1 = Math.Round(inColor.r, 3).ToString().Trim();
+        var string2 = Math.Round(inColor.g, 3).ToString().Trim();
+        var string3 = Math.Round(inColor.b, 3).ToString().Trim();
         return "RGB(0-1):" + string1 + "," + string2 + "," + string3;
     }
 
